@@ -51,14 +51,14 @@ public sealed partial class ResultsGridForm : Form
 		// Logging is configured from the application config on every construction, so the debug
 		// line below uses whatever appenders that config defines.
 		log4net.Config.XmlConfigurator.Configure();
-		Log.Debug((object)StringTable.jm(-1945879273));
+		Log.Debug((object)StringTable.GetString(-1945879273));
 	}
 
 	/// <summary>
 	/// Static and shared by all instances; the logger name comes from the string table at type
 	/// initialization.
 	/// </summary>
-	public static log4net.ILog Log = log4net.LogManager.GetLogger(StringTable.jm(-1945880284));
+	public static log4net.ILog Log = log4net.LogManager.GetLogger(StringTable.GetString(-1945880284));
 
 	/// <summary>
 	/// Disposes the designer container only when called from Dispose, not from a finalizer.

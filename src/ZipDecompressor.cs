@@ -1,4 +1,5 @@
 using System.Collections.Specialized;
+using System.IO;
 using System.Runtime.InteropServices;
 
 
@@ -37,6 +38,41 @@ public sealed class ZipDecompressor
 	{
 		FileName = fileName;
 		Entries = new ListDictionary();
+	}
+
+	/// <summary>
+	/// Lists each entry of the package at FileName in Entries, under the entry's name.
+	/// </summary>
+	public void Open()
+	{
+		using (ZipFile package = new ZipFile(FileName))
+		{
+			foreach (ZipEntry entry in package)
+			{
+				Entries[entry.Name] = new LogRecord(entry.Name);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Returns the bytes of the named entry, or null where the package has no such entry.
+	/// </summary>
+	public byte[] Decompress(string entryName)
+	{
+		using (ZipFile package = new ZipFile(FileName))
+		{
+			ZipEntry entry = package.GetEntry(entryName);
+			if (entry == null)
+			{
+				return null;
+			}
+			using (Stream input = package.GetInputStream(entry))
+			{
+				MemoryStream output = new MemoryStream();
+				input.CopyTo(output);
+				return output.ToArray();
+			}
+		}
 	}
 
 	public delegate void RecordHandler(LogRecord record);
