@@ -313,7 +313,7 @@ public sealed class DocumentExporter {
 
         try {
             string[] parts;
-            parts = filePath.Split('.');
+            parts = Path.GetFileName(filePath).Split('.');
             extension = parts[1];
         } catch (Exception e) {
             MessageBox.Show(StringTable.GetString(-1945884174) + e.Message);
@@ -423,25 +423,24 @@ public sealed class DocumentExporter {
 
             DirectoryInfo backupDirectory = new DirectoryInfo(Path.Combine(Application.StartupPath, StringTable.GetString(-1945885417)));
 
-            XmlTextReader reader = new XmlTextReader(hyperlinkPath);
-            reader.XmlResolver = null;
-            string fileName;
+            using (XmlTextReader reader = new XmlTextReader(hyperlinkPath)) {
+                reader.XmlResolver = null;
+                string fileName;
 
-            //Add File Names into an arraylist.
-            while (reader.Read()) {
-                if (reader.Name == StringTable.GetString(-1945883576)) {
-                    fileName = reader.GetAttribute(StringTable.GetString(-1945883461));
-                    if (fileName != StringTable.GetString(-1945885314)) {
-                        //Remove the first character and replace the folder separators.
-                        fileName = fileName.Substring(1);
-                        fileName = fileName.Replace(StringTable.GetString(-1945882961), StringTable.GetString(-1945885337));
-                        //Add the file to the arraylist.
-                        files.Add(fileName);
+                //Add File Names into an arraylist.
+                while (reader.Read()) {
+                    if (reader.Name == StringTable.GetString(-1945883576)) {
+                        fileName = reader.GetAttribute(StringTable.GetString(-1945883461));
+                        if (fileName != StringTable.GetString(-1945885314)) {
+                            //Remove the first character and replace the folder separators.
+                            fileName = fileName.Substring(1);
+                            fileName = fileName.Replace(StringTable.GetString(-1945882961), StringTable.GetString(-1945885337));
+                            //Add the file to the arraylist.
+                            files.Add(fileName);
+                        }
                     }
                 }
             }
-
-            reader.Close();
 
             //Add necessary folders into the word folder.
             folders.Add(StringTable.GetString(-1945884239));
@@ -499,25 +498,24 @@ public sealed class DocumentExporter {
             //Create a relationshipattribute hashtable
             ImageMap = new Hashtable();
 
-            XmlTextReader reader = new XmlTextReader(relationshipsPath);
-            reader.XmlResolver = null;
-            string id, target;
+            using (XmlTextReader reader = new XmlTextReader(relationshipsPath)) {
+                reader.XmlResolver = null;
+                string id, target;
 
-            while (reader.Read()) {
-                //Get only the target attribute values.
-                if (reader.Name == StringTable.GetString(-1945885187)) {
-                    id = reader.GetAttribute(StringTable.GetString(-1945885208));
-                    target = reader.GetAttribute(StringTable.GetString(-1945885215));
-                    target = target.Replace(StringTable.GetString(-1945882961), StringTable.GetString(-1945885337));
+                while (reader.Read()) {
+                    //Get only the target attribute values.
+                    if (reader.Name == StringTable.GetString(-1945885187)) {
+                        id = reader.GetAttribute(StringTable.GetString(-1945885208));
+                        target = reader.GetAttribute(StringTable.GetString(-1945885215));
+                        target = target.Replace(StringTable.GetString(-1945882961), StringTable.GetString(-1945885337));
 
-                    if (target.Contains(StringTable.GetString(-1945885230))) {
-                        //Add the relationship and target values into the hashtable.
-                        ImageMap.Add(id, target);
+                        if (target.Contains(StringTable.GetString(-1945885230))) {
+                            //Add the relationship and target values into the hashtable.
+                            ImageMap.Add(id, target);
+                        }
                     }
                 }
             }
-
-            reader.Close();
 
             //Loop the relationship hashtable values and check if the target file exists in the extraction folder.
             foreach (string fileName in ImageMap.Values) {
@@ -980,8 +978,7 @@ public sealed class DocumentExporter {
                             halfPoints = 0;
                             halfPoints = Int32.Parse(reader.GetAttribute(StringTable.GetString(-1945886844)));
 
-                            halfPoints = halfPoints / 2;
-                            size = halfPoints.ToString();
+                            size = (halfPoints / 2f).ToString();
                         }
 
                         //get bold
@@ -1015,7 +1012,7 @@ public sealed class DocumentExporter {
 
                             imagePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + imageFile);
 
-                            if (!File.Exists(imagePath)) {
+                            if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
                                 imagePath = string.Empty;
                                 imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                             }
@@ -1167,7 +1164,9 @@ public sealed class DocumentExporter {
                         source.Invoke(new AddItemCallback(AppendEmptyLineMarker));
                     }
 
-                    if (reader.Name == StringTable.GetString(-1945887116) || nodeType == XmlNodeType.Text) {
+                    if ((reader.Name == StringTable.GetString(-1945887116)) || (reader.Name == StringTable.GetString(-1945887028)) ||
+                        (reader.Name == StringTable.GetString(-1945887039)) || (reader.Name == StringTable.GetString(-1945887485)) ||
+                        (reader.Name == StringTable.GetString(-1945887398)) || (nodeType == XmlNodeType.Text)) {
                         if (reader.Name == StringTable.GetString(-1945887028) && reader.IsEmptyElement) {
                             source.Invoke(new AddParagraphCallback(DisableBullets));
                             source.Invoke(new UpdateCallback(AppendNewLine));
@@ -1210,7 +1209,7 @@ public sealed class DocumentExporter {
                                 imageAttribute = reader.GetAttribute(StringTable.GetString(-1945887413));
                                 imagePath = Path.Combine(extractFolder, imageAttribute);
 
-                                if (!File.Exists(imagePath)) {
+                                if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
                                     imagePath = string.Empty;
                                     imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                                 }
@@ -1390,8 +1389,7 @@ public sealed class DocumentExporter {
 
                             halfPoints = Int32.Parse(reader.GetAttribute(StringTable.GetString(-1945886844)));
 
-                            halfPoints = halfPoints / 2;
-                            size = halfPoints.ToString();
+                            size = (halfPoints / 2f).ToString();
                         }
 
                         if (reader.Name == StringTable.GetString(-1945886777)) {
@@ -1420,7 +1418,7 @@ public sealed class DocumentExporter {
                             imageFile = LookupImageFile(relationId);
                             imagePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + imageFile);
 
-                            if (!File.Exists(imagePath)) {
+                            if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
                                 imagePath = string.Empty;
                                 imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                             }
@@ -1610,7 +1608,7 @@ public sealed class DocumentExporter {
                                 imageAttribute = reader.GetAttribute(StringTable.GetString(-1945887413));
                                 imagePath = Path.Combine(extractFolder, imageAttribute);
 
-                                if (!File.Exists(imagePath)) {
+                                if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
                                     imagePath = string.Empty;
                                     imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                                 }
@@ -1940,6 +1938,9 @@ public sealed class DocumentExporter {
         try {
             TextFormat.font = fontName;
             TextFormat.size = (int)size;
+            TextFormat.bold = false;
+            TextFormat.italic = false;
+            TextFormat.underline = false;
 
             if (bold == StringTable.GetString(-1945887171) && style == StringTable.GetString(-1945887680)) {
                 TextFormat.bold = true;
