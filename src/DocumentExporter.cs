@@ -2057,9 +2057,9 @@ public sealed class DocumentExporter {
 
     public delegate void ClearCallback();
 
-    public delegate void AddTextCallback(string p0);
+    public delegate void AddTextCallback(string text);
 
-    public delegate void InsertFileCallback(string p0, string p1);
+    public delegate void InsertFileCallback(string caption, string imagePath);
 
     public delegate void RefreshCallback();
 
@@ -2067,5 +2067,5 @@ public sealed class DocumentExporter {
 
     public delegate void ArchiveCallback();
 
-    public delegate void AddStyledTextCallback(string p0, float p1, string p2, string p3, string p4, string p5, string p6);
+    public delegate void AddStyledTextCallback(string text, float size, string fontName, string bold, string style, string alignment, string bullet);
 }
