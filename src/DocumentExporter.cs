@@ -776,9 +776,9 @@ public sealed class DocumentExporter {
                         closeTag = string.Empty;
 
                         if (parts[0].Contains(StringTable.GetString(-1945885722))) {
-                            closeTag = parts[0].ToString();
+                            closeTag = parts[0];
                         } else {
-                            closeTag = parts[0].ToString() + StringTable.GetString(-1945885722);
+                            closeTag = parts[0] + StringTable.GetString(-1945885722);
                         }
 
                         closeTag = closeTag.Replace(StringTable.GetString(-1945882961), string.Empty);
@@ -799,9 +799,9 @@ public sealed class DocumentExporter {
                         openTag = string.Empty;
 
                         if (parts[0].Contains(StringTable.GetString(-1945885722))) {
-                            openTag = parts[0].ToString();
+                            openTag = parts[0];
                         } else {
-                            openTag = parts[0].ToString() + StringTable.GetString(-1945885722);
+                            openTag = parts[0] + StringTable.GetString(-1945885722);
                         }
 
                         tagStack.Push(openTag);

@@ -51,7 +51,7 @@ public sealed partial class ResultsGridForm : Form
 		// Logging is configured from the application config on every construction, so the debug
 		// line below uses whatever appenders that config defines.
 		log4net.Config.XmlConfigurator.Configure();
-		Log.Debug((object)StringTable.GetString(-1945879273));
+		Log.Debug(StringTable.GetString(-1945879273));
 	}
 
 	/// <summary>
