@@ -243,7 +243,6 @@ public sealed class DocumentExporter {
             foreach (FileInfo file in folder.GetFiles()) {
                 //Assign codes to images ,object or audio files .
                 if (file.Name.Contains(StringTable.GetString(-1945883634)) || file.Name.Contains(StringTable.GetString(-1945883644)) || file.Name.Contains(StringTable.GetString(-1945883525)) || file.Name.Contains(StringTable.GetString(-1945883535))) {
-                    extension = null;
                     extension = GetExtension(file.FullName);
                     xmlWriter.WriteStartElement(StringTable.GetString(-1945883295));
                     xmlWriter.WriteAttributeString(StringTable.GetString(-1945883309), extension);
@@ -450,10 +449,7 @@ public sealed class DocumentExporter {
             folders.Add(StringTable.GetString(-1945885268));
 
             foreach (string folderName in folders) {
-                string folderPath;
-                folderPath = null;
-
-                folderPath = Path.Combine(extractFolder, folderName);
+                string folderPath = Path.Combine(extractFolder, folderName);
 
                 if (!Directory.Exists(folderPath)) {
                     Directory.CreateDirectory(folderPath);
@@ -462,11 +458,7 @@ public sealed class DocumentExporter {
 
             //Loop through the arraylist and check if the file exists in the WordDoc folder.
             foreach (string name in files) {
-                string targetPath, backupPath;
-                targetPath = null;
-                backupPath = null;
-
-                targetPath = Path.Combine(extractFolder, name);
+                string targetPath = Path.Combine(extractFolder, name);
                 if (!IsInsideFolder(extractFolder, targetPath)) {
                     continue;
                 }
@@ -474,7 +466,7 @@ public sealed class DocumentExporter {
 
                 if (!target.Exists) {
                     //If the file does not exist then check if the file exists in the backup folder.
-                    backupPath = Path.Combine(backupDirectory.FullName, name);
+                    string backupPath = Path.Combine(backupDirectory.FullName, name);
                     FileInfo backup = new FileInfo(backupPath);
 
                     //If the file does exist then copy it to the extraction folder.
@@ -519,11 +511,7 @@ public sealed class DocumentExporter {
 
             //Loop the relationship hashtable values and check if the target file exists in the extraction folder.
             foreach (string fileName in ImageMap.Values) {
-                bool corrupt;
-                corrupt = false;
-
-                string filePath = null;
-                filePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + fileName);
+                string filePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + fileName);
                 if (!IsInsideFolder(extractFolder, filePath) ||
                     !IsInsideFolder(extractFolder, Path.Combine(extractFolder, StringTable.GetString(-1945885638) + fileName))) {
                     continue;
@@ -539,10 +527,7 @@ public sealed class DocumentExporter {
                     FileInfo defaultImage = new FileInfo(defaultImagePath);
                     defaultImage.CopyTo(Path.Combine(extractFolder, StringTable.GetString(-1945885638) + fileName), true);
                 } else {
-                    corrupt = IsImageCorrupt(file.FullName);
-
-                    if (corrupt) {
-                        defaultImagePath = null;
+                    if (IsImageCorrupt(file.FullName)) {
                         defaultImagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                         replacedImageCount++;
                         FileInfo defaultImage = new FileInfo(defaultImagePath);
@@ -773,7 +758,6 @@ public sealed class DocumentExporter {
                         string openTag;
                         openTag = tagStack.Peek().ToString();
                         string closeTag;
-                        closeTag = string.Empty;
 
                         if (parts[0].Contains(StringTable.GetString(-1945885722))) {
                             closeTag = parts[0];
@@ -786,17 +770,13 @@ public sealed class DocumentExporter {
                         if (openTag == closeTag) {
                             tagStack.Pop();
                         } else {
-                            string missingTag;
-                            missingTag = null;
-                            missingTag = openTag;
-                            missingTag = missingTag.Insert(1, StringTable.GetString(-1945882961));
+                            string missingTag = openTag.Insert(1, StringTable.GetString(-1945882961));
                             content = content.Insert(tagStart, missingTag);
                             index = tagStart + (missingTag.Length - 1);
                             tagStack.Pop();
                         }
                     } else if (tag != StringTable.GetString(-1945885730)) {
                         string openTag;
-                        openTag = string.Empty;
 
                         if (parts[0].Contains(StringTable.GetString(-1945885722))) {
                             openTag = parts[0];
@@ -974,9 +954,7 @@ public sealed class DocumentExporter {
 
                         //get font size
                         if (reader.Name == StringTable.GetString(-1945886768) && reader.HasAttributes) {
-                            int halfPoints;
-                            halfPoints = 0;
-                            halfPoints = Int32.Parse(reader.GetAttribute(StringTable.GetString(-1945886844)));
+                            int halfPoints = Int32.Parse(reader.GetAttribute(StringTable.GetString(-1945886844)));
 
                             size = (halfPoints / 2f).ToString();
                         }
@@ -997,30 +975,17 @@ public sealed class DocumentExporter {
 
                         //for image relation id, such as rId434 etc;
                         if (reader.Name == StringTable.GetString(-1945887215) && reader.HasAttributes) {
-                            bool corrupt;
-                            corrupt = false;
-
-                            string imagePath;
-                            imagePath = string.Empty;
-
-                            string relationId;
-                            relationId = null;
-
-                            relationId = reader.GetAttribute(StringTable.GetString(-1945887230));
+                            string relationId = reader.GetAttribute(StringTable.GetString(-1945887230));
 
                             imageFile = LookupImageFile(relationId);
 
-                            imagePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + imageFile);
+                            string imagePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + imageFile);
 
                             if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
-                                imagePath = string.Empty;
                                 imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                             }
 
-                            corrupt = IsImageCorrupt(imagePath);
-
-                            if (corrupt) {
-                                imagePath = string.Empty;
+                            if (IsImageCorrupt(imagePath)) {
                                 imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                             }
 
@@ -1200,24 +1165,14 @@ public sealed class DocumentExporter {
                             }
 
                             if (reader.Name == StringTable.GetString(-1945887398)) {
-                                bool corrupt;
-                                corrupt = false;
-
-                                string imagePath;
-                                imagePath = string.Empty;
-
                                 imageAttribute = reader.GetAttribute(StringTable.GetString(-1945887413));
-                                imagePath = Path.Combine(extractFolder, imageAttribute);
+                                string imagePath = Path.Combine(extractFolder, imageAttribute);
 
                                 if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
-                                    imagePath = string.Empty;
                                     imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                                 }
 
-                                corrupt = IsImageCorrupt(imagePath);
-
-                                if (corrupt) {
-                                    imagePath = string.Empty;
+                                if (IsImageCorrupt(imagePath)) {
                                     imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                                 }
 
@@ -1371,7 +1326,6 @@ public sealed class DocumentExporter {
                         }
 
                         if (reader.Name == StringTable.GetString(-1945886827) && reader.HasAttributes) {
-                            bullet = null;
                             bullet = reader.GetAttribute(StringTable.GetString(-1945886844));
                         }
 
@@ -1384,10 +1338,7 @@ public sealed class DocumentExporter {
                         }
 
                         if (reader.Name == StringTable.GetString(-1945886768) && reader.HasAttributes) {
-                            int halfPoints;
-                            halfPoints = 0;
-
-                            halfPoints = Int32.Parse(reader.GetAttribute(StringTable.GetString(-1945886844)));
+                            int halfPoints = Int32.Parse(reader.GetAttribute(StringTable.GetString(-1945886844)));
 
                             size = (halfPoints / 2f).ToString();
                         }
@@ -1405,28 +1356,15 @@ public sealed class DocumentExporter {
                         }
 
                         if (reader.Name == StringTable.GetString(-1945887215) && reader.HasAttributes) {
-                            bool corrupt;
-                            corrupt = false;
-
-                            string imagePath;
-                            imagePath = string.Empty;
-
-                            string relationId;
-                            relationId = null;
-
-                            relationId = reader.GetAttribute(StringTable.GetString(-1945887230));
+                            string relationId = reader.GetAttribute(StringTable.GetString(-1945887230));
                             imageFile = LookupImageFile(relationId);
-                            imagePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + imageFile);
+                            string imagePath = Path.Combine(extractFolder, StringTable.GetString(-1945885242) + imageFile);
 
                             if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
-                                imagePath = string.Empty;
                                 imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                             }
 
-                            corrupt = IsImageCorrupt(imagePath);
-
-                            if (corrupt) {
-                                imagePath = string.Empty;
+                            if (IsImageCorrupt(imagePath)) {
                                 imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                             }
 
@@ -1599,24 +1537,14 @@ public sealed class DocumentExporter {
                             }
 
                             if (reader.Name == StringTable.GetString(-1945887398)) {
-                                bool corrupt;
-                                corrupt = false;
-
-                                string imagePath;
-                                imagePath = string.Empty;
-
                                 imageAttribute = reader.GetAttribute(StringTable.GetString(-1945887413));
-                                imagePath = Path.Combine(extractFolder, imageAttribute);
+                                string imagePath = Path.Combine(extractFolder, imageAttribute);
 
                                 if (!File.Exists(imagePath) || !IsInsideFolder(extractFolder, imagePath)) {
-                                    imagePath = string.Empty;
                                     imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                                 }
 
-                                corrupt = IsImageCorrupt(imagePath);
-
-                                if (corrupt) {
-                                    imagePath = string.Empty;
+                                if (IsImageCorrupt(imagePath)) {
                                     imagePath = Path.Combine(Application.StartupPath, StringTable.GetString(-1945884814));
                                 }
 
